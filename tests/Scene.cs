@@ -37,6 +37,69 @@ public abstract class SceneTest : IDisposable
     protected static T Add<T>(string name, string tag = "Untagged") where T : Component, new() =>
         Make(name, tag).AddComponent<T>();
 
+    protected GameManager gm;
+    protected UIController ui;
+    protected PlayerScript player;
+
+    /// <summary>A level's core: main camera, UIController with its panels, GameManager and the
+    /// player "ThirdPersonController" with its health, animator, sound and controls.</summary>
+    protected GameManager Level()
+    {
+        Add<Camera>("_Main Camera", "MainCamera");
+        ui = Add<UIController>("UIController");
+        ui.InGameUI = Make("InGameUI");
+        ui.levelCompletePanel = Inactive("Complete");
+        ui.levelFailedPanel = Inactive("Failed");
+        gm = Add<GameManager>("GameManager");
+        gm.UIController = ui;
+        GameObject p = Make("ThirdPersonController", "Player");
+        p.AddComponent<HealthManager>().health = 100;
+        p.AddComponent<Animator>();
+        p.AddComponent<AudioSource>();
+        p.AddComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>();
+        p.AddComponent<CapsuleCollider>();
+        player = p.AddComponent<PlayerScript>();
+        player.gameManager = gm;
+        player.bloodParticle = Make("Blood");
+        player.getHitAudio = new[] { new AudioClip() };
+        gm.player = p;
+        return gm;
+    }
+
+    /// <summary>A shooter or puncher as the levels hold them, with its right forearm's hit check.</summary>
+    protected EnemyAI Enemy(string name = "Enemy")
+    {
+        GameObject e = Make(name, "Enemy");
+        e.AddComponent<NavMeshAgent>();
+        e.AddComponent<Animator>();
+        e.AddComponent<AudioSource>();
+        e.AddComponent<Rigidbody>();
+        e.AddComponent<CapsuleCollider>();
+        e.AddComponent<HealthManager>().health = 100;
+        e.AddComponent<UnityStandardAssets.Characters.ThirdPerson.AICharacterControl>();
+        var ai = e.AddComponent<EnemyAI>();
+        ai.gameManager = gm;
+        ai.player = gm.player;
+        ai.bloodParticle = player.bloodParticle;
+        ai.getHitAudio = new[] { new AudioClip() };
+        ai.forearm = Make("mixamorig:RightForeArm", "Untagged", e);
+        ai.forearm.AddComponent<BoxCollider>().isTrigger = true;
+        ai.forearm.AddComponent<HitCheck>().eai = ai;
+        return ai;
+    }
+
+    protected PickupItemScript Pickup(string name, GameObject interactButton)
+    {
+        var p = Add<PickupItemScript>(name);
+        p.gameManager = gm;
+        p.interactButton = interactButton;
+        return p;
+    }
+
+    /// <summary>Delivers a contact as the engine would: the message with the other's collider.</summary>
+    protected static void Touch(Component receiver, Component other, string message = "OnTriggerEnter") =>
+        receiver.SendMessage(message, other.GetComponent<Collider>() ?? other.gameObject.AddComponent<BoxCollider>());
+
     protected static Button ButtonOff(string name)
     {
         var b = Add<Button>(name);
