@@ -169,6 +169,7 @@ public class PlayerScript : MonoBehaviour
 			{
 				this.gameManager.alarmSound.SetActive(true);
 				this.gameManager.alarmLights.SetActive(true);
+				base.StartCoroutine(this.StartSiren());
 				this.gameManager.StartCoroutine("LevelFailed", 3f);
 				Debug.Log("Level Failed");
 			}

@@ -123,17 +123,10 @@ public class LevelFlowTests : SceneTest
     {
         Level();
         gm.crowdPanicSound = Add<AudioSource>("PanicSound").gameObject;
-        NPCScript2 Pedestrian(string name)
-        {
-            GameObject g = Make(name, "Pedestrian");
-            g.AddComponent<Animator>();
-            g.AddComponent<Rigidbody>();
-            gm.pedestrians.Add(g);
-            return g.AddComponent<NPCScript2>();
-        }
         Animator alive = Pedestrian("Alive").GetComponent<Animator>();
         NPCScript2 dead = Pedestrian("Dead");
         dead.isDead = true;
+        gm.pedestrians.AddRange(new[] { alive.gameObject, dead.gameObject });
         Host.Step(0.02f);
         gm.CrowdPanic();
         Assert.True(alive.GetBool("duck") || alive.GetBool("panic"));

@@ -88,6 +88,44 @@ public abstract class SceneTest : IDisposable
         return ai;
     }
 
+    /// <summary>A bystander that panics when aimed at (NPCScript).</summary>
+    protected NPCScript Bystander(string name = "Bystander")
+    {
+        GameObject b = Make(name, "NPC");
+        b.AddComponent<Animator>();
+        b.AddComponent<NavMeshAgent>();
+        b.AddComponent<AudioSource>();
+        b.AddComponent<CapsuleCollider>();
+        b.AddComponent<HealthManager>().health = 100;
+        b.AddComponent<UnityStandardAssets.Characters.ThirdPerson.AICharacterControl>();
+        var npc = b.AddComponent<NPCScript>();
+        npc.gameManager = gm;
+        npc.bloodParticle = player.bloodParticle;
+        return npc;
+    }
+
+    /// <summary>A walking pedestrian (NPCScript2).</summary>
+    protected NPCScript2 Pedestrian(string name = "Pedestrian")
+    {
+        GameObject g = Make(name, "Pedestrian");
+        g.AddComponent<Animator>();
+        g.AddComponent<Rigidbody>();
+        g.AddComponent<CapsuleCollider>();
+        g.AddComponent<AudioSource>();
+        var p = g.AddComponent<NPCScript2>();
+        p.bloodParticle = player.bloodParticle;
+        return p;
+    }
+
+    /// <summary>An arrow over two mission points.</summary>
+    protected T Arrow<T>(string name) where T : LookAt, new()
+    {
+        if (gm.missionPoints.Length == 0) gm.missionPoints = new[] { Make("Point1"), Make("Point2") };
+        var arrow = Add<T>(name);
+        arrow.gameManager = gm;
+        return arrow;
+    }
+
     protected PickupItemScript Pickup(string name, GameObject interactButton)
     {
         var p = Add<PickupItemScript>(name);

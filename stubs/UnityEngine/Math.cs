@@ -132,7 +132,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity);
 
         /// <summary>Each enabled collider of an active object is a box around its transform; the
-        /// nearest one that the ray enters wins. A box holding the origin is not hit.</summary>
+        /// nearest one that the ray enters wins (the first of equals). A box holding the origin is not hit.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
         {
             hit = default;
@@ -156,7 +156,7 @@ namespace UnityEngine
                         if (t1 > enter) { enter = t1; axis = i; }
                         exit = Math.Min(exit, t2);
                     }
-                    if (axis < 0 || enter > exit || enter <= 0f || enter > best) continue;
+                    if (axis < 0 || enter > exit || enter <= 0f || enter >= best) continue;
                     best = enter;
                     Vector3 normal = Vector3.zero;
                     if (axis == 0) normal.x = -Math.Sign(d.x); else if (axis == 1) normal.y = -Math.Sign(d.y); else normal.z = -Math.Sign(d.z);
