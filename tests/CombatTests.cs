@@ -459,10 +459,9 @@ public class CombatTests : SceneTest
         Assert.False(reward.activeSelf);
     }
 
-    [Fact]
-    public void SightingThePlayerTurnsTheGuardOnHimOnce()
+    /// <summary>A guard's sight trigger, the suspicion slider, and the player walking into sight.</summary>
+    EnemyAI GuardSeesThePlayer()
     {
-        Level();
         EnemyAI guard = Enemy("Guard");
         guard.playerDetected = false;
         guard.gameObject.AddComponent<RunCirclesNavMesh>();
@@ -472,11 +471,19 @@ public class CombatTests : SceneTest
         Host.Step(0.02f);
         Touch(sight, player);
         Host.Step(0.02f);
+        Assert.Null(GameObject.Find("ChildSlider").GetComponent<slider_dec>());
+        return guard;
+    }
+
+    [Fact]
+    public void SightingThePlayerTurnsTheGuardOnHimOnce()
+    {
+        Level();
+        EnemyAI guard = GuardSeesThePlayer();
         Assert.False(guard.GetComponent<RunCirclesNavMesh>().enabled || Anim(guard, "Talking") || Anim(guard, "StartingAction"));
         Assert.Same(player.transform, guard.GetComponent<AICharacterControl>().target);
         Assert.True(guard.playerDetected);
-        Assert.False(sight.gameObject.activeSelf);
-        Assert.Null(GameObject.Find("ChildSlider").GetComponent<slider_dec>());
+        Assert.False(guard.transform.Find("Sight").gameObject.activeSelf);
     }
 
     [Fact]
@@ -484,17 +491,9 @@ public class CombatTests : SceneTest
     {
         Level();
         player.name = "PoliceDisguise";
-        EnemyAI guard = Enemy("Guard");
-        guard.playerDetected = false;
-        var sight = Make("Sight", "Untagged", guard.gameObject).AddComponent<PlayerDetected>();
-        sight.parentEnemyObject = guard.gameObject;
-        Add<Slider>("ChildSlider").gameObject.AddComponent<slider_dec>();
-        Host.Step(0.02f);
-        Touch(sight, player);
-        Host.Step(0.02f);
+        EnemyAI guard = GuardSeesThePlayer();
         Assert.False(guard.playerDetected);
-        Assert.True(sight.gameObject.activeSelf);
-        Assert.Null(GameObject.Find("ChildSlider").GetComponent<slider_dec>());
+        Assert.True(guard.GetComponent<RunCirclesNavMesh>().enabled && guard.transform.Find("Sight").gameObject.activeSelf);
     }
 
     [Fact]

@@ -51,6 +51,25 @@ public class LevelFlowTests : SceneTest
     }
 
     [Fact]
+    public void ArrowsPointAtTheCurrentMissionPointNeverPastTheLast()
+    {
+        Level();
+        LookAt arrow = Arrow<LookAt>("Arrow");
+        LookAt2D map = Arrow<LookAt2D>("Arrow2D");
+        gm.missionPoints[0].transform.position = new Vector3(10f, 10f, 0f);
+        gm.missionPoints[1].transform.position = new Vector3(0f, 0f, -10f);
+        Host.Step(0.02f);
+        Assert.Equal(315f, arrow.transform.eulerAngles.x, 2);
+        Assert.Equal(0f, map.transform.eulerAngles.x, 2);
+        Assert.Equal(90f, map.transform.eulerAngles.y, 2);
+        arrow.IncrementTarget();
+        arrow.IncrementTarget();
+        Host.Step(0.02f);
+        Assert.Equal(1, arrow.currentTarget);
+        Assert.Equal(180f, arrow.transform.eulerAngles.y, 3);
+    }
+
+    [Fact]
     public void TimerCountsDownTicksAt22AndExplodesAndFailsOnce()
     {
         Level();
