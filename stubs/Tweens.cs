@@ -6,68 +6,68 @@ using UnityEngine;
 /// <summary>Toggles its panel between open and closed; the animation takes duration seconds.</summary>
 public class EasyTween : MonoBehaviour
 {
-    public float duration = 0.5f;
-    public bool opened;
+	public float duration = 0.5f;
+	public bool opened;
 
-    public void OpenCloseObjectAnimation()
-    {
-        opened = !opened;
-    }
+	public void OpenCloseObjectAnimation()
+	{
+		opened = !opened;
+	}
 
-    public float GetAnimationDuration()
-    {
-        return duration;
-    }
+	public float GetAnimationDuration()
+	{
+		return duration;
+	}
 }
 
 public class ActivateOnEnable : MonoBehaviour
 {
-    public EasyTween EasyTweenStart;
+	public EasyTween EasyTweenStart;
 
-    IEnumerator PlayTween()
-    {
-        yield return new WaitForEndOfFrame();
-        EasyTweenStart.OpenCloseObjectAnimation();
-    }
+	IEnumerator PlayTween()
+	{
+		yield return new WaitForEndOfFrame();
+		EasyTweenStart.OpenCloseObjectAnimation();
+	}
 }
 
 /// <summary>After delay, moves a value from -> to over duration, then runs onFinished.</summary>
 public abstract class Tweener : MonoBehaviour
 {
-    public Vector3 from, to;
-    public AnimationCurve animationCurve;
-    public float duration = 1f, delay;
-    public List<System.Action> onFinished = new List<System.Action>();
-    float elapsed = -1f;
+	public Vector3 from, to;
+	public AnimationCurve animationCurve;
+	public float duration = 1f, delay;
+	public List<System.Action> onFinished = new List<System.Action>();
+	float elapsed = -1f;
 
-    public void PlayForward()
-    {
-        elapsed = 0f;
-    }
+	public void PlayForward()
+	{
+		elapsed = 0f;
+	}
 
-    void Update()
-    {
-        if (elapsed < 0f) return;
-        elapsed += Time.deltaTime;
-        float t = duration > 0f ? (elapsed - delay) / duration : 1f;
-        if (t < 0f) return;
-        Apply(Vector3.Lerp(from, to, t));
-        if (t >= 1f)
-        {
-            elapsed = -1f;
-            foreach (System.Action finished in onFinished) finished();
-        }
-    }
+	void Update()
+	{
+		if (elapsed < 0f) return;
+		elapsed += Time.deltaTime;
+		float t = duration > 0f ? (elapsed - delay) / duration : 1f;
+		if (t < 0f) return;
+		Apply(Vector3.Lerp(from, to, t));
+		if (t >= 1f)
+		{
+			elapsed = -1f;
+			foreach (System.Action finished in onFinished) finished();
+		}
+	}
 
-    protected abstract void Apply(Vector3 value);
+	protected abstract void Apply(Vector3 value);
 }
 
 public class TweenPosition : Tweener
 {
-    protected override void Apply(Vector3 value) => transform.localPosition = value;
+	protected override void Apply(Vector3 value) => transform.localPosition = value;
 }
 
 public class TweenScale : Tweener
 {
-    protected override void Apply(Vector3 value) => transform.localScale = value;
+	protected override void Apply(Vector3 value) => transform.localScale = value;
 }
