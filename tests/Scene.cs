@@ -66,17 +66,24 @@ public abstract class SceneTest : IDisposable
 		return gm;
 	}
 
+	/// <summary>A navmesh character with 100 health: the body that enemies and bystanders share.</summary>
+	static GameObject Character(string name, string tag)
+	{
+		GameObject c = Make(name, tag);
+		c.AddComponent<NavMeshAgent>();
+		c.AddComponent<Animator>();
+		c.AddComponent<AudioSource>();
+		c.AddComponent<CapsuleCollider>();
+		c.AddComponent<HealthManager>().health = 100;
+		c.AddComponent<UnityStandardAssets.Characters.ThirdPerson.AICharacterControl>();
+		return c;
+	}
+
 	/// <summary>A shooter or puncher as the levels hold them, with its right forearm's hit check.</summary>
 	protected EnemyAI Enemy(string name = "Enemy")
 	{
-		GameObject e = Make(name, "Enemy");
-		e.AddComponent<NavMeshAgent>();
-		e.AddComponent<Animator>();
-		e.AddComponent<AudioSource>();
+		GameObject e = Character(name, "Enemy");
 		e.AddComponent<Rigidbody>();
-		e.AddComponent<CapsuleCollider>();
-		e.AddComponent<HealthManager>().health = 100;
-		e.AddComponent<UnityStandardAssets.Characters.ThirdPerson.AICharacterControl>();
 		var ai = e.AddComponent<EnemyAI>();
 		ai.gameManager = gm;
 		ai.player = gm.player;
@@ -91,14 +98,7 @@ public abstract class SceneTest : IDisposable
 	/// <summary>A bystander that panics when aimed at (NPCScript).</summary>
 	protected NPCScript Bystander(string name = "Bystander")
 	{
-		GameObject b = Make(name, "NPC");
-		b.AddComponent<Animator>();
-		b.AddComponent<NavMeshAgent>();
-		b.AddComponent<AudioSource>();
-		b.AddComponent<CapsuleCollider>();
-		b.AddComponent<HealthManager>().health = 100;
-		b.AddComponent<UnityStandardAssets.Characters.ThirdPerson.AICharacterControl>();
-		var npc = b.AddComponent<NPCScript>();
+		var npc = Character(name, "NPC").AddComponent<NPCScript>();
 		npc.gameManager = gm;
 		npc.bloodParticle = player.bloodParticle;
 		return npc;
