@@ -88,9 +88,6 @@ namespace UnityEngine
 			{
 				pendingLevel = null;
 				foreach (GameObject go in objects.ToArray()) DestroyNow(go);
-				coroutines.Clear();
-				invokes.Clear();
-				destroys.Clear();
 				Application.loadedLevel = index;
 				Application.loadedLevelName = name;
 				Debug.Log("Loaded level " + index + " " + name);
