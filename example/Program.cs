@@ -17,7 +17,8 @@ static class Program
 		return go;
 	}
 
-	/// <summary>Scene 0: the loading screen, then the main menu.</summary>
+	/// <summary>Scene 0: the loading screen, then the main menu, whose first level button the scene
+	/// holds open.</summary>
 	static void FrontEnd()
 	{
 		Make("GAv4").AddComponent<GoogleAnalyticsV4>();
@@ -28,7 +29,7 @@ static class Program
 		for (int i = 0; i < menu.levelsButt.Length; i++)
 		{
 			menu.levelsButt[i] = Make("Level" + (i + 1));
-			menu.levelsButt[i].AddComponent<Button>().interactable = false;
+			menu.levelsButt[i].AddComponent<Button>().interactable = i == 0;
 		}
 		menu.studentbutton = Make("Student");
 		menu.studentbutton.AddComponent<Button>().interactable = false;
@@ -68,9 +69,17 @@ static class Program
 	static string Interactable() =>
 		string.Join(", ", Array.ConvertAll(menu.levelsButt, b => b.name + (b.GetComponent<Button>().interactable ? " open" : " locked")));
 
+	/// <summary>A level button's click: only an open button starts its level.</summary>
+	static void ClickLevel(int level)
+	{
+		bool open = menu.levelsButt[level - 1].GetComponent<Button>().interactable;
+		Console.WriteLine("Level" + level + " button clicked: " + (open ? "open, level " + level + " starts" : "locked, nothing happens"));
+		if (open) menu.LoadLevel(level);
+	}
+
 	static int Main()
 	{
-		Host.levelNames = new[] { "MainMenu", "Level1" };
+		Host.levelNames = new[] { "MainMenu", "Level1", "Level2", "Level3", "Level4", "Level5" };
 		Host.buildLevel = index => { if (index == 0) FrontEnd(); else Level(); };
 
 		Console.WriteLine("== Step 1: the front end opens");
@@ -80,7 +89,7 @@ static class Program
 		Console.WriteLine("Main menu active: " + menu.gameObject.activeSelf + "; " + Interactable());
 
 		Console.WriteLine("== Step 2: level 1 is played to its target");
-		menu.LoadLevel(1);
+		ClickLevel(1);
 		Host.Step(0.02f);
 		Host.Step(0.02f);
 		target.transform.position = player.transform.position;

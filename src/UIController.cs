@@ -40,15 +40,17 @@ public class UIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the complete panel and unlocks the next level; the saved count never goes down.
+	/// Shows the complete panel and unlocks the next level, if the build has one after this (scene 0
+	/// is the front end); the saved count never goes down.
 	/// </summary>
 	public void LevelComlete()
 	{
 		InGameUI.SetActive(false);
 		levelCompletePanel.SetActive(true);
-		if (Application.loadedLevel + 1 > PlayerPrefs.GetInt("LevelsUnlocked"))
+		int unlocked = Mathf.Min(Application.loadedLevel + 1, Application.levelCount - 1);
+		if (unlocked > PlayerPrefs.GetInt("LevelsUnlocked"))
 		{
-			PlayerPrefs.SetInt("LevelsUnlocked", Application.loadedLevel + 1);
+			PlayerPrefs.SetInt("LevelsUnlocked", unlocked);
 		}
 	}
 

@@ -8,6 +8,7 @@ public class LevelFlowTests : SceneTest
 	[Fact]
 	public void LevelCompleteShowsThePanelUnlocksTheNextLevelAndStopsThePlayer()
 	{
+		Host.levelNames = new[] { "MainMenu", "Level1", "Level2", "Level3" };
 		Level();
 		var music = Add<AudioSource>("Music");
 		gm.audioToDisable = new[] { music };
@@ -48,6 +49,23 @@ public class LevelFlowTests : SceneTest
 		Application.loadedLevel = 1;
 		ui.LevelComlete();
 		Assert.Equal(5, PlayerPrefs.GetInt("LevelsUnlocked"));
+	}
+
+	[Fact]
+	public void TheLastLevelUnlocksNoLevelPastItAndTheFrontEndOpensEveryButton()
+	{
+		Host.levelNames = new[] { "MainMenu", "Docks", "Airport" };
+		Level();
+		Application.loadedLevel = 2;
+		ui.LevelComlete();
+		Assert.Equal(2, PlayerPrefs.GetInt("LevelsUnlocked"));
+		Add<GoogleAnalyticsV4>("GAv4");
+		var menu = Add<MainMenuController>("MainMenu");
+		menu.levelsButt = new[] { ButtonOff("Docks").gameObject, ButtonOff("Airport").gameObject };
+		menu.removeAdsButton = Inactive("RemoveAds");
+		Host.Step(0.02f);
+		Assert.True(menu.levelsButt[1].GetComponent<Button>().interactable);
+		Assert.True(menu.removeAdsButton.activeSelf);
 	}
 
 	[Fact]

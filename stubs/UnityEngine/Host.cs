@@ -268,6 +268,9 @@ namespace UnityEngine
 		public static int loadedLevel;
 		public static string loadedLevelName = "";
 
+		/// <summary>The build's scene count.</summary>
+		public static int levelCount => Host.levelNames.Length;
+
 		/// <summary>The last URL asked for; nothing is opened.</summary>
 		public static string openedURL;
 
@@ -330,6 +333,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public static int Min(int a, int b) => Math.Min(a, b);
+
 		public static float PingPong(float t, float length)
 		{
 			float r = t % (length * 2f);
