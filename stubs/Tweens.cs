@@ -31,30 +31,33 @@ public class ActivateOnEnable : MonoBehaviour
 	}
 }
 
-/// <summary>After delay, moves a value from -> to over duration, then runs onFinished.</summary>
+/// <summary>While enabled: after delay, moves a value from -> to over duration, then turns itself
+/// off, ready to play again, and runs onFinished. Disabled, it stops where it is.</summary>
 public abstract class Tweener : MonoBehaviour
 {
 	public Vector3 from, to;
 	public AnimationCurve animationCurve;
 	public float duration = 1f, delay;
 	public List<System.Action> onFinished = new List<System.Action>();
-	float elapsed = -1f;
+	float elapsed;
 
+	/// <summary>Plays from the start.</summary>
 	public void PlayForward()
 	{
 		elapsed = 0f;
+		enabled = true;
 	}
 
 	void Update()
 	{
-		if (elapsed < 0f) return;
 		elapsed += Time.deltaTime;
 		float t = duration > 0f ? (elapsed - delay) / duration : 1f;
 		if (t < 0f) return;
 		Apply(Vector3.Lerp(from, to, t));
 		if (t >= 1f)
 		{
-			elapsed = -1f;
+			elapsed = 0f;
+			enabled = false;
 			foreach (System.Action finished in onFinished) finished();
 		}
 	}

@@ -538,30 +538,43 @@ public class CombatTests : SceneTest
 		Level();
 		EnemyAI police = Enemy("Police");
 		police.playerDetected = false;
-		police.GetComponent<NavMeshAgent>().stoppingDistance = 0.5f;
+		police.GetComponent<NavMeshAgent>().stoppingDistance = 0.4f;
 		var circles = police.gameObject.AddComponent<RunCirclesNavMesh>();
-		circles.waypoint = new[] { Make("W0").transform, Make("W1").transform };
-		circles.waypoint[0].position = new Vector3(0f, 0f, 2f);
-		circles.waypoint[1].position = new Vector3(0f, 0f, -2f);
+		circles.waypoint = new[] { Make("W0").transform, Make("W1").transform, Make("W2").transform };
+		circles.waypoint[0].position = new Vector3(1f, 0f, 2f);
+		circles.waypoint[1].position = new Vector3(-1.5f, 0f, -2f);
+		circles.waypoint[2].position = new Vector3(3f, 0f, 0f);
 		var zone = Add<stop_police>("StopZone");
 		zone.policestop = new[] { police.gameObject };
 		zone.active = new[] { Inactive("Warning") };
+		var dragBar = Add<TweenScale>("Image (1)");
+		dragBar.from = Vector3.one;
+		dragBar.to = new Vector3(0f, 1f, 1f);
+		dragBar.duration = 10f;
+		dragBar.enabled = false;
 		Host.Step(0.02f);
 		Touch(zone, player);
 		Assert.Same(circles.waypoint[0], police.GetComponent<AICharacterControl>().target);
 		Assert.False(circles.enabled);
 		Assert.Equal(10, Health(police));
 		Assert.True(zone.playerstaying && zone.active[0].activeSelf);
+		Host.Run(1f);
+		Assert.Equal(0.9f, dragBar.transform.localScale.x, 3);
 		Touch(zone, player, "OnTriggerExit");
 		Assert.False(zone.active[0].activeSelf);
 		Host.Run(2.1f);
+		Assert.Equal(0.9f, dragBar.transform.localScale.x, 3);
 		Assert.True(circles.enabled);
 		Assert.Equal(1000, Health(police));
 		Assert.Equal(0.5f, police.GetComponent<NavMeshAgent>().speed);
-		Host.Run(4f);
-		Assert.Same(circles.waypoint[1], police.GetComponent<AICharacterControl>().target);
-		Host.Run(8f);
-		Assert.Same(circles.waypoint[0], police.GetComponent<AICharacterControl>().target);
+		var visited = new System.Collections.Generic.List<Transform> { circles.waypoint[0] };
+		for (int i = 0; i < 3000 && visited.Count < 4; i++)
+		{
+			Host.Step(0.02f);
+			Transform target = police.GetComponent<AICharacterControl>().target;
+			if (target != visited[visited.Count - 1]) visited.Add(target);
+		}
+		Assert.Equal(new[] { circles.waypoint[0], circles.waypoint[1], circles.waypoint[2], circles.waypoint[0] }, visited);
 	}
 
 	[Fact]

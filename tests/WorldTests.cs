@@ -73,6 +73,23 @@ public class WorldTests : SceneTest
 	}
 
 	[Fact]
+	public void EachDriverOfAStolenCarDiesAlone()
+	{
+		Level();
+		CarAIScript car = TrafficCar();
+		NPCScript2 driver = Pedestrian("Driver");
+		driver.transform.parent = car.NPC[0].transform.parent;
+		car.NPC[0] = driver.gameObject;
+		car.NPCSpawnPoint = new[] { Make("DriverDoor").transform, Make("PassengerDoor").transform };
+		Host.Step(0.02f);
+		car.CarStolen();
+		GameObject[] drivers = GameObject.FindGameObjectsWithTag("Pedestrian");
+		drivers[0].GetComponent<NPCScript2>().OnDeath();
+		Assert.True(drivers[0].GetComponent<Animator>().GetBool("Dead"));
+		Assert.False(drivers[1].GetComponent<Animator>().GetBool("Dead") || driver.GetComponent<Animator>().GetBool("Dead"));
+	}
+
+	[Fact]
 	public void BoardingWorksThroughThePassengerDoor()
 	{
 		Level();

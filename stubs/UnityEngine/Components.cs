@@ -74,12 +74,21 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Parameters and the current state; a trigger is a bool parameter that stays set.</summary>
+	/// <summary>Parameters and the current state; a trigger is a bool parameter that stays set.
+	/// Each copy has its own.</summary>
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		Dictionary<string, int> ints = new Dictionary<string, int>();
 		string state = "";
+
+		internal override Component CloneFor(GameObject owner)
+		{
+			var c = (Animator)base.CloneFor(owner);
+			c.bools = new Dictionary<string, bool>(bools);
+			c.ints = new Dictionary<string, int>(ints);
+			return c;
+		}
 
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
@@ -131,7 +140,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>No navmesh: each frame the agent walks straight toward its destination at speed
-	/// until it is within stoppingDistance.</summary>
+	/// until it is within stoppingDistance, or there.</summary>
 	public class NavMeshAgent : MonoBehaviour
 	{
 		public float speed = 3.5f, stoppingDistance;
@@ -151,8 +160,8 @@ namespace UnityEngine
 		{
 			float left = remainingDistance;
 			if (left <= stoppingDistance) return;
-			Vector3 step = (goal.Value - transform.position).normalized * Math.Min(speed * Time.deltaTime, left - stoppingDistance);
-			transform.position = transform.position + step;
+			float step = speed * Time.deltaTime;
+			transform.position = step >= left ? goal.Value : transform.position + (goal.Value - transform.position).normalized * step;
 		}
 	}
 }
