@@ -21,10 +21,12 @@ public class CarAIScript : MonoBehaviour {
     public Transform[] NPCSpawnPoint;
 
     bool playingHorn;
+    float startDrag;
 
     // Use this for initialization
     void Start () {
         rb = GetComponent<Rigidbody>();
+        startDrag = rb.drag;
         saic = GetComponent<SAICSmartAICar>();
 	}
 	
@@ -56,7 +58,7 @@ public class CarAIScript : MonoBehaviour {
                 StartCoroutine(PlayingHornReset());
             }
             // Drag grows by 0.1 each physics step in the zone and stops growing at 100, slowing
-            // the car down.
+            // the car down until the player leaves.
             if(rb.drag <100)
             {
                 rb.drag += 0.1f;
@@ -70,6 +72,7 @@ public class CarAIScript : MonoBehaviour {
         if (col.gameObject.CompareTag("Player") && carAIState == CarAIState.Traffic)
         {
             saic.enabled = true;
+            rb.drag = startDrag;
             carHorn.SetActive(false);
         }
     }

@@ -96,7 +96,7 @@ public class EnemyAI : MonoBehaviour
 			wms = GetComponent<WeaponManagerScript> ();
 		}
 		
-		if (animplay != null)
+		if (!string.IsNullOrEmpty (animplay))
 		{
 			GetComponent<Animator> ().SetBool ("StartingAction",true);
 			GetComponent<Animator> ().Play (animplay);
@@ -135,7 +135,7 @@ public class EnemyAI : MonoBehaviour
 				// range.
 				if (!inFightingStance) 
 				{
-					StartCoroutine (StartPunching ());
+					StartCoroutine ("StartPunching");
 					inFightingStance = true;
 				}
 			}
@@ -164,7 +164,8 @@ public class EnemyAI : MonoBehaviour
 		else if (nma.remainingDistance > nma.stoppingDistance && playerDetected)
 		{
 			animator.SetBool ("FightStance", false);
-			StopCoroutine (StartPunching ());
+			StopCoroutine ("StartPunching");
+			inFightingStance = false;
 		}
 
 	}
@@ -182,8 +183,9 @@ public class EnemyAI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One cycle lasts 2 * reHitTime (6 s by default) and then restarts itself. The loop ends only
-	/// when the player's health is 0 or less at the start of a cycle.
+	/// One cycle lasts 2 * reHitTime (6 s by default) and then restarts itself. The loop ends when
+	/// the player's health is 0 or less at the start of a cycle, or when FixedUpdate or the killing
+	/// hit stops it.
 	/// </summary>
 	IEnumerator StartPunching ()
 	{
@@ -193,7 +195,7 @@ public class EnemyAI : MonoBehaviour
 			animator.SetTrigger ("Punch");
 			yield return new WaitForSeconds (reHitTime);
 			animator.SetTrigger ("HitStick");
-			StartCoroutine (StartPunching ());
+			StartCoroutine ("StartPunching");
 		}
 		
 	}
@@ -258,7 +260,7 @@ public class EnemyAI : MonoBehaviour
 		
 		if(hm.health <= 0)
 		{
-			StopCoroutine (StartPunching ());
+			StopCoroutine ("StartPunching");
 			hitting = false;
 			StartCoroutine (destroyobject ());
 			hm.health = 0;

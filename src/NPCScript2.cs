@@ -40,8 +40,9 @@ public class NPCScript2 : MonoBehaviour {
             Destroy(GetComponent<PedestrianObject>());
             Destroy(GetComponent<Rigidbody>());
             Destroy(GetComponent<CapsuleCollider>());
-            Destroy(GetComponent<AudioSource>());
-            // Animator and script remain 2 seconds so the death animation can play.
+            Destroy(GetComponent<AudioSource>(), 2f);
+            // The sound, animator and script remain 2 seconds so the hit clip and the death
+            // animation can play.
             Destroy(GetComponent<Animator>(), 2f);
             Destroy(GetComponent<NPCScript2>(),2f);
         }

@@ -63,6 +63,8 @@ public class stop_police : MonoBehaviour {
     {
         if (col.gameObject.tag =="Player")
         {
+            // A resume still pending from an earlier exit is cancelled while the player is back.
+            StopCoroutine("policeactive");
             playertrigger = col.gameObject;
             //set the tween scale true form  previous disable   from  the drag bar
             if (GameObject.Find("Image (1)") != null && GameObject.Find("Image (1)").GetComponent<TweenScale>())
@@ -102,7 +104,7 @@ public class stop_police : MonoBehaviour {
         // when the player leaves, the police become active again after a delay and the active objects are hidden
         if (col.gameObject.tag == "Player")
         {
-            StartCoroutine(policeactive());
+            StartCoroutine("policeactive");
             foreach (GameObject a in active)
             {
                 a.SetActive(false);

@@ -359,7 +359,7 @@ public class CombatTests : SceneTest
 		Host.Step(0.02f);
 		enemy.playerDetected = true;
 		Host.Run(2f);
-		Assert.False(Anim(enemy, "FightStance") || Anim(enemy, "Punch"));
+		Assert.False(Anim(enemy, "FightStance") || Anim(enemy, "Punch") || Anim(enemy, "StartingAction"));
 		Host.Run(3f);
 		Assert.True(Anim(enemy, "FightStance"));
 		Assert.False(Anim(enemy, "Punch"));
@@ -370,6 +370,13 @@ public class CombatTests : SceneTest
 		Assert.True(Anim(enemy, "HitStick"));
 		Host.Run(1f);
 		Assert.True(Anim(enemy, "Punch"));
+		enemy.GetComponent<Animator>().SetBool("Punch", false);
+		player.transform.position = new Vector3(0f, 0f, -30f);
+		Host.Run(3f);
+		Assert.False(Anim(enemy, "FightStance") || Anim(enemy, "Punch"));
+		player.transform.position = enemy.transform.position;
+		Host.Run(1.1f);
+		Assert.True(Anim(enemy, "FightStance") && Anim(enemy, "Punch"));
 	}
 
 	[Fact]
@@ -575,6 +582,13 @@ public class CombatTests : SceneTest
 			if (target != visited[visited.Count - 1]) visited.Add(target);
 		}
 		Assert.Equal(new[] { circles.waypoint[0], circles.waypoint[1], circles.waypoint[2], circles.waypoint[0] }, visited);
+		Touch(zone, player);
+		Touch(zone, player, "OnTriggerExit");
+		Host.Run(1f);
+		Touch(zone, player);
+		Host.Run(1.1f);
+		Assert.False(circles.enabled);
+		Assert.Equal(10, Health(police));
 	}
 
 	[Fact]
@@ -660,6 +674,7 @@ public class CombatTests : SceneTest
 		Level();
 		NPCScript2 walker = Pedestrian();
 		walker.failedcall = true;
+		walker.getHitAudio = new[] { new AudioClip() };
 		Host.Step(0.02f);
 		walker.OnDeath();
 		walker.OnDeath();
@@ -667,8 +682,10 @@ public class CombatTests : SceneTest
 		Host.Step(0.02f);
 		Assert.Null(walker.GetComponent<Rigidbody>());
 		Assert.Null(walker.GetComponent<CapsuleCollider>());
+		Assert.True(walker.GetComponent<AudioSource>().isPlaying);
 		Host.Run(2.1f);
 		Assert.Null(walker.GetComponent<Animator>());
+		Assert.Null(walker.GetComponent<AudioSource>());
 		Assert.True(ui.levelFailedPanel.activeSelf);
 	}
 }

@@ -177,6 +177,7 @@ public class WorldTests : SceneTest
 		Touch(car, player, "OnTriggerExit");
 		Assert.True(car.GetComponent<SAICSmartAICar>().enabled);
 		Assert.False(car.carHorn.activeSelf);
+		Assert.Equal(5f, car.GetComponent<Rigidbody>().drag);
 	}
 
 	PlaneScript Plane()

@@ -147,14 +147,14 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method = null)
 		{
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.Log("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, routine = routine };
+			var c = new Coroutine { owner = owner, routine = routine, method = method };
 			coroutines.Add(c);
 			Advance(c);
 			return c;

@@ -214,11 +214,12 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Host.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-			return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
+			return Host.StartRoutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine) =>
-			Host.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this) && c.routine == routine);
+		/// <summary>Stops only the coroutines started with this method name.</summary>
+		public void StopCoroutine(string methodName) =>
+			Host.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this) && c.method == methodName);
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			Host.invokes.Add(new Host.Invoke { owner = this, method = methodName, next = Time.now + time, rate = repeatRate });
@@ -231,6 +232,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string method;
 		internal double resumeAt;
 		internal int frame;
 		internal bool endOfFrame;
