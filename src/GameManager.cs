@@ -245,7 +245,7 @@ public class GameManager : MonoBehaviour
 			yield return new WaitForSeconds(delayTime);
 			UIController.LevelFailed();
 			DisableAudio();
-	        if (player)
+	        if (player && player.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>())
 	        {
 	            player.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().ismove = false;
 	        }

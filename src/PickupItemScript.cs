@@ -87,6 +87,10 @@ public class PickupItemScript : MonoBehaviour
 		{
 			this.interactButton.SetActive(false);
 		}
+		if (col.gameObject.CompareTag("PlayerCar"))
+		{
+			this.getout.gameObject.SetActive(false);
+		}
 	}
 
 	public void InteractButtonClicked1()
