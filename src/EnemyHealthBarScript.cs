@@ -30,7 +30,7 @@ public class EnemyHealthBarScript : MonoBehaviour
 			}
 
 			health = hm.health;
-			guu = new Vector3 ((float)health / (float)maxHealth, 1, 1);
+			guu = new Vector3 ((float)health / maxHealth, 1, 1);
 			myTransform.localScale = guu;
             myTransform.LookAt(mainCam.transform);
 		} 

@@ -329,7 +329,7 @@ public class GameManager : MonoBehaviour
 
 		// Fades linearly: with the default of 10, volume is 0.9 after 1 s and 0 at 10 s, when the
 		// panic resets.
-		crowdPanicSound.GetComponent<AudioSource>().volume =(float) panicCooldownTime / (float)defaultPanicCooldownTime;
+		crowdPanicSound.GetComponent<AudioSource>().volume =(float) panicCooldownTime / defaultPanicCooldownTime;
 		
 		if (panicCooldownTime > 0) 
 		{

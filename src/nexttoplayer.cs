@@ -30,8 +30,8 @@ public class nexttoplayer : MonoBehaviour {
         {
             //getting player object component to store the usercontrol
             col.gameObject.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().ismove = false;
-            col.gameObject.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().h = 00;
-            col.gameObject.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().v = 00;
+            col.gameObject.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().h = 0;
+            col.gameObject.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().v = 0;
             textshow.SetActive(true); // text section  is acvtive
             enter = enter + 1;
             if (enter == 2)
