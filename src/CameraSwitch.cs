@@ -17,13 +17,13 @@ public class CameraSwitch : MonoBehaviour
     public void NextCamera()
     {
         // Wraps to the first object after the last; with three objects, index 2 goes back to 0.
-        int d = (m_CurrentActiveObject + 1 >= objects.Length) ? 0 : m_CurrentActiveObject + 1;
+        int next = (m_CurrentActiveObject + 1 >= objects.Length) ? 0 : m_CurrentActiveObject + 1;
         // Exactly one object stays active, the one at the new index.
         for (int i = 0; i < objects.Length; i++)
         {
-            objects[i].SetActive(i == d);
+            objects[i].SetActive(i == next);
         }
-        m_CurrentActiveObject = d;
+        m_CurrentActiveObject = next;
         text.text = objects[m_CurrentActiveObject].name;
     }
 

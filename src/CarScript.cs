@@ -4,7 +4,7 @@ public class CarScript : MonoBehaviour
 {
 
     public GameManager gameManager;
-    bool phatGai;
+    bool sunk;
 
     public GameObject waterSplash;
 
@@ -62,10 +62,10 @@ public class CarScript : MonoBehaviour
 
         if (col.gameObject.CompareTag("Water"))
         {
-            // phatGai makes the water failure fire only once for this car.
-            if (!phatGai)
+            // sunk makes the water failure fire only once for this car.
+            if (!sunk)
             {
-                phatGai = true;
+                sunk = true;
 
                 // Both camera scripts stop, so the camera no longer follows the car into the
                 // water.

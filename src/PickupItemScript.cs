@@ -56,14 +56,14 @@ public class PickupItemScript : MonoBehaviour
 	{
 	}
 
-	private void OnTriggerEnter(Collider center)
+	private void OnTriggerEnter(Collider col)
 	{
 		// A player still in a car is told to get out, because the interact button only appears for
 		// the "Player" tag.
-		if (center.gameObject.CompareTag("PlayerCar"))
+		if (col.gameObject.CompareTag("PlayerCar"))
 		{
 			this.getout.gameObject.SetActive(true);
-			this.getout.text = "Get Out Of The Car".ToString();
+			this.getout.text = "Get Out Of The Car";
 		}
 	}
 
@@ -95,13 +95,13 @@ public class PickupItemScript : MonoBehaviour
 
 	public void InteractButtonClicked1()
 	{
-		foreach (GameObject gameObject in this.activateObjects)
+		foreach (GameObject obj in this.activateObjects)
 		{
-			gameObject.SetActive(true);
+			obj.SetActive(true);
 		}
-		foreach (GameObject gameObject2 in this.deactivateObjects)
+		foreach (GameObject obj in this.deactivateObjects)
 		{
-			gameObject2.SetActive(false);
+			obj.SetActive(false);
 		}
 		this.interactButton.SetActive(false);
 		base.gameObject.SetActive(false);
@@ -120,13 +120,13 @@ public class PickupItemScript : MonoBehaviour
 			{
 				base.gameObject.GetComponent<AudioSource>().Play();
 			}
-			foreach (GameObject gameObject in this.activateObjects)
+			foreach (GameObject obj in this.activateObjects)
 			{
-				gameObject.SetActive(true);
+				obj.SetActive(true);
 			}
-			foreach (GameObject gameObject2 in this.deactivateObjects)
+			foreach (GameObject obj in this.deactivateObjects)
 			{
-				gameObject2.SetActive(false);
+				obj.SetActive(false);
 			}
 		}
 	}
@@ -137,13 +137,13 @@ public class PickupItemScript : MonoBehaviour
 		// animation plays; this needs a BoxCollider and an Animation on the object.
 		base.gameObject.GetComponent<BoxCollider>().enabled = false;
 		this.interactButton.SetActive(false);
-		foreach (GameObject gameObject in this.activateObjects)
+		foreach (GameObject obj in this.activateObjects)
 		{
-			gameObject.SetActive(true);
+			obj.SetActive(true);
 		}
-		foreach (GameObject gameObject2 in this.deactivateObjects)
+		foreach (GameObject obj in this.deactivateObjects)
 		{
-			gameObject2.SetActive(false);
+			obj.SetActive(false);
 		}
 		base.gameObject.GetComponent<Animation>().Play();
 		if (base.gameObject.GetComponent<AudioSource>())
@@ -194,62 +194,62 @@ public class PickupItemScript : MonoBehaviour
 	/// </summary>
 	public void CollectItemPicked()
 	{
-		foreach (GameObject gameObject in this.activateObjects)
+		foreach (GameObject obj in this.activateObjects)
 		{
-			gameObject.SetActive(true);
+			obj.SetActive(true);
 		}
-		foreach (GameObject gameObject2 in this.deactivateObjects)
+		foreach (GameObject obj in this.deactivateObjects)
 		{
-			gameObject2.SetActive(false);
+			obj.SetActive(false);
 		}
 		// The count must rise before the rules below are checked, or every threshold would fire
 		// one pickup late.
 		this.gameManager.itemsCollected++;
-		for (int k = 0; k < this.instantiateObject.Length; k++)
+		for (int i = 0; i < this.instantiateObject.Length; i++)
 		{
-			if (this.instantiateAfter[k] == PickupItemScript.After.AllItemsPicked)
+			if (this.instantiateAfter[i] == PickupItemScript.After.AllItemsPicked)
 			{
 				if (this.gameManager.itemsCollected == this.gameManager.totalItemsToCollect)
 				{
 					// Spawned objects appear one unit above this pickup, using local positions, so
 					// they line up only when both share a parent space.
-					this.instantiateObject[k].transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + 1f, base.transform.localPosition.z);
-					this.instantiateObject[k].SetActive(true);
+					this.instantiateObject[i].transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + 1f, base.transform.localPosition.z);
+					this.instantiateObject[i].SetActive(true);
 				}
 			}
-			else if (this.instantiateAfter[k] == PickupItemScript.After.NumberOfItems)
+			else if (this.instantiateAfter[i] == PickupItemScript.After.NumberOfItems)
 			{
-				if (this.gameManager.itemsCollected == this.numberOfItems1[k])
+				if (this.gameManager.itemsCollected == this.numberOfItems1[i])
 				{
-					this.instantiateObject[k].transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + 1f, base.transform.localPosition.z);
-					this.instantiateObject[k].SetActive(true);
+					this.instantiateObject[i].transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + 1f, base.transform.localPosition.z);
+					this.instantiateObject[i].SetActive(true);
 				}
 			}
-			else if (this.instantiateAfter[k] == PickupItemScript.After.ThisItemPicked)
+			else if (this.instantiateAfter[i] == PickupItemScript.After.ThisItemPicked)
 			{
-				this.instantiateObject[k].transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + 1f, base.transform.localPosition.z);
-				this.instantiateObject[k].SetActive(true);
+				this.instantiateObject[i].transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + 1f, base.transform.localPosition.z);
+				this.instantiateObject[i].SetActive(true);
 			}
 		}
-		for (int l = 0; l < this.enableObject.Length; l++)
+		for (int i = 0; i < this.enableObject.Length; i++)
 		{
-			if (this.enableAfter[l] == PickupItemScript.After.AllItemsPicked)
+			if (this.enableAfter[i] == PickupItemScript.After.AllItemsPicked)
 			{
 				if (this.gameManager.itemsCollected == this.gameManager.totalItemsToCollect)
 				{
-					this.enableObject[l].SetActive(true);
+					this.enableObject[i].SetActive(true);
 				}
 			}
-			else if (this.enableAfter[l] == PickupItemScript.After.NumberOfItems)
+			else if (this.enableAfter[i] == PickupItemScript.After.NumberOfItems)
 			{
-				if (this.gameManager.itemsCollected == this.numberOfItems2[l])
+				if (this.gameManager.itemsCollected == this.numberOfItems2[i])
 				{
-					this.enableObject[l].SetActive(true);
+					this.enableObject[i].SetActive(true);
 				}
 			}
-			else if (this.enableAfter[l] == PickupItemScript.After.ThisItemPicked)
+			else if (this.enableAfter[i] == PickupItemScript.After.ThisItemPicked)
 			{
-				this.enableObject[l].SetActive(true);
+				this.enableObject[i].SetActive(true);
 			}
 		}
 		// Both the 3D and the 2D arrow move to their next target; either may be absent.
@@ -295,25 +295,25 @@ public class PickupItemScript : MonoBehaviour
 				}
 			}
 		}
-		for (int m = 0; m < this.disableobject.Length; m++)
+		for (int i = 0; i < this.disableobject.Length; i++)
 		{
-			if (this.disableAfter[m] == PickupItemScript.After.AllItemsPicked)
+			if (this.disableAfter[i] == PickupItemScript.After.AllItemsPicked)
 			{
 				if (this.gameManager.itemsCollected == this.gameManager.totalItemsToCollect)
 				{
-					this.disableobject[m].SetActive(false);
+					this.disableobject[i].SetActive(false);
 				}
 			}
-			else if (this.disableAfter[m] == PickupItemScript.After.NumberOfItems)
+			else if (this.disableAfter[i] == PickupItemScript.After.NumberOfItems)
 			{
-				if (this.gameManager.itemsCollected == this.numberOfItems4[m])
+				if (this.gameManager.itemsCollected == this.numberOfItems4[i])
 				{
-					this.disableobject[m].SetActive(false);
+					this.disableobject[i].SetActive(false);
 				}
 			}
-			else if (this.disableAfter[m] == PickupItemScript.After.ThisItemPicked)
+			else if (this.disableAfter[i] == PickupItemScript.After.ThisItemPicked)
 			{
-				this.disableobject[m].SetActive(false);
+				this.disableobject[i].SetActive(false);
 			}
 		}
 		this.interactButton.SetActive(false);
@@ -322,13 +322,13 @@ public class PickupItemScript : MonoBehaviour
 
 	public void WeaponPicked()
 	{
-		foreach (GameObject gameObject in this.activateObjects)
+		foreach (GameObject obj in this.activateObjects)
 		{
-			gameObject.SetActive(true);
+			obj.SetActive(true);
 		}
-		foreach (GameObject gameObject2 in this.deactivateObjects)
+		foreach (GameObject obj in this.deactivateObjects)
 		{
-			gameObject2.SetActive(false);
+			obj.SetActive(false);
 		}
 		// The weapon manager is found by object name, so the controller must be called exactly
 		// "ThirdPersonController".

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,35 +14,35 @@ public class PlayTween : MonoBehaviour
 			// The Image is hidden while the object moves to the start pose so a frame at the old
 			// position is not drawn; an Image component is needed.
 			base.GetComponent<Image>().enabled = false;
-			TweenPosition component = base.GetComponent<TweenPosition>();
-			base.transform.localPosition = component.from;
+			TweenPosition stored = base.GetComponent<TweenPosition>();
+			base.transform.localPosition = stored.from;
 			base.GetComponent<Image>().enabled = true;
 			TweenPosition tweenPosition = base.gameObject.AddComponent<TweenPosition>();
-			tweenPosition.from = component.from;
-			tweenPosition.to = component.to;
-			tweenPosition.animationCurve = component.animationCurve;
-			tweenPosition.duration = component.duration;
-			tweenPosition.delay = component.delay;
-			tweenPosition.onFinished = component.onFinished;
+			tweenPosition.from = stored.from;
+			tweenPosition.to = stored.to;
+			tweenPosition.animationCurve = stored.animationCurve;
+			tweenPosition.duration = stored.duration;
+			tweenPosition.delay = stored.delay;
+			tweenPosition.onFinished = stored.onFinished;
 			tweenPosition.PlayForward();
-			UnityEngine.Object.Destroy(component);
+			UnityEngine.Object.Destroy(stored);
 		}
 		// Both tween types can run together when both are present.
 		if (base.GetComponent<TweenScale>())
 		{
 			base.GetComponent<Image>().enabled = false;
-			TweenScale component2 = base.GetComponent<TweenScale>();
-			base.transform.localScale = component2.from;
+			TweenScale stored = base.GetComponent<TweenScale>();
+			base.transform.localScale = stored.from;
 			base.GetComponent<Image>().enabled = true;
 			TweenScale tweenScale = base.gameObject.AddComponent<TweenScale>();
-			tweenScale.from = component2.from;
-			tweenScale.to = component2.to;
-			tweenScale.animationCurve = component2.animationCurve;
-			tweenScale.duration = component2.duration;
-			tweenScale.delay = component2.delay;
-			tweenScale.onFinished = component2.onFinished;
+			tweenScale.from = stored.from;
+			tweenScale.to = stored.to;
+			tweenScale.animationCurve = stored.animationCurve;
+			tweenScale.duration = stored.duration;
+			tweenScale.delay = stored.delay;
+			tweenScale.onFinished = stored.onFinished;
 			tweenScale.PlayForward();
-			UnityEngine.Object.Destroy(component2);
+			UnityEngine.Object.Destroy(stored);
 		}
 	}
 

@@ -1,6 +1,4 @@
-using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -196,7 +194,6 @@ public class PlayerScript : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		RenderSettings.ambientLight = Color.white;
 		base.StartCoroutine(this.StartSiren());
-		yield break;
 	}
 
 	public void ThrowItem()
@@ -211,11 +208,11 @@ public class PlayerScript : MonoBehaviour
 				this.gameManager.UIController.throwButton.SetActive(false);
 				this.gameManager.UIController.totalshoes.GetComponent<Text>().text = "0";
 			}
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.throwItems[this.currentThrowItemIndex], this.throwItemSpawnPosition.position, Quaternion.identity);
+			GameObject item = (GameObject)UnityEngine.Object.Instantiate(this.throwItems[this.currentThrowItemIndex], this.throwItemSpawnPosition.position, Quaternion.identity);
 			// Upward force plus forward force along the camera, so throws follow where the camera
 			// looks, not where the player faces.
-			gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(0f, this.throwItemForceY, 0f) + this.throwItemForceZ * Camera.main.transform.forward);
-			gameObject.GetComponent<Rigidbody>().AddTorque((float)UnityEngine.Random.Range(50, 150), (float)UnityEngine.Random.Range(50, 150), (float)UnityEngine.Random.Range(50, 150));
+			item.GetComponent<Rigidbody>().AddForce(new Vector3(0f, this.throwItemForceY, 0f) + this.throwItemForceZ * Camera.main.transform.forward);
+			item.GetComponent<Rigidbody>().AddTorque(UnityEngine.Random.Range(50, 150), UnityEngine.Random.Range(50, 150), UnityEngine.Random.Range(50, 150));
 		}
 	}
 

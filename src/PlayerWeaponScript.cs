@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -50,21 +49,20 @@ public class PlayerWeaponScript : MonoBehaviour
 				{
 					if (this.weaponType == PlayerWeaponScript.WeaponType.Rifle || this.weaponType == PlayerWeaponScript.WeaponType.Pistol)
 					{
-						EnemyAI component = raycastHit.collider.gameObject.GetComponent<EnemyAI>();
-						component.GetHit(this.damage);
+						raycastHit.collider.gameObject.GetComponent<EnemyAI>().GetHit(this.damage);
 					}
 					else if (this.weaponType == PlayerWeaponScript.WeaponType.StunGun)
 					{
-						EnemyAI component2 = raycastHit.collider.gameObject.GetComponent<EnemyAI>();
+						EnemyAI enemy = raycastHit.collider.gameObject.GetComponent<EnemyAI>();
 						// IsTaser_Dead is set before GetHit so the target can read it while it
 						// handles the hit.
-						component2.IsTaser_Dead = true;
-						component2.GetHit(this.damage);
+						enemy.IsTaser_Dead = true;
+						enemy.GetHit(this.damage);
 						// The mark sits 0.025 units off the surface so it does not clip into it,
 						// and it is parented to the hips bone so it moves with the body; the
 						// target needs a child named "mixamorig:Hips".
-						GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.hitMark, raycastHit.point + raycastHit.normal * 0.025f, Quaternion.FromToRotation(Vector3.up, raycastHit.normal));
-						gameObject.transform.parent = raycastHit.collider.gameObject.transform.FindChild("mixamorig:Hips").transform;
+						GameObject mark = (GameObject)UnityEngine.Object.Instantiate(this.hitMark, raycastHit.point + raycastHit.normal * 0.025f, Quaternion.FromToRotation(Vector3.up, raycastHit.normal));
+						mark.transform.parent = raycastHit.collider.gameObject.transform.FindChild("mixamorig:Hips").transform;
 					}
 				}
 				else if (raycastHit.collider.CompareTag("Pedestrian"))
@@ -77,8 +75,8 @@ public class PlayerWeaponScript : MonoBehaviour
 					{
 						raycastHit.collider.gameObject.GetComponent<NPCScript2>().IsTaser_Dead = true;
 						raycastHit.collider.gameObject.GetComponent<NPCScript2>().OnDeath();
-						GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.hitMark, raycastHit.point + raycastHit.normal * 0.025f, Quaternion.FromToRotation(Vector3.up, raycastHit.normal));
-						gameObject2.transform.parent = raycastHit.collider.gameObject.transform.FindChild("mixamorig:Hips").transform;
+						GameObject mark = (GameObject)UnityEngine.Object.Instantiate(this.hitMark, raycastHit.point + raycastHit.normal * 0.025f, Quaternion.FromToRotation(Vector3.up, raycastHit.normal));
+						mark.transform.parent = raycastHit.collider.gameObject.transform.FindChild("mixamorig:Hips").transform;
 					}
 				}
 				else if (raycastHit.collider.CompareTag("NPC"))
@@ -91,8 +89,8 @@ public class PlayerWeaponScript : MonoBehaviour
 					{
 						raycastHit.collider.gameObject.GetComponent<NPCScript>().IsTaser_Dead = true;
 						raycastHit.collider.gameObject.GetComponent<NPCScript>().GetHit(this.damage);
-						GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(this.hitMark, raycastHit.point + raycastHit.normal * 0.025f, Quaternion.FromToRotation(Vector3.up, raycastHit.normal));
-						gameObject3.transform.parent = raycastHit.collider.gameObject.transform.FindChild("mixamorig:Hips").transform;
+						GameObject mark = (GameObject)UnityEngine.Object.Instantiate(this.hitMark, raycastHit.point + raycastHit.normal * 0.025f, Quaternion.FromToRotation(Vector3.up, raycastHit.normal));
+						mark.transform.parent = raycastHit.collider.gameObject.transform.FindChild("mixamorig:Hips").transform;
 					}
 				}
 			}
@@ -136,7 +134,6 @@ public class PlayerWeaponScript : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		this.canfire = true;
 		this.slider_stunt.GetComponent<Image>().enabled = false;
-		yield break;
 	}
 
 	public enum WeaponType
